@@ -1,0 +1,133 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Reflection;
+using System.Reflection.Emit;
+
+namespace EvdaBex.Misc
+{
+    /// <summary>
+    /// Wraps ccaCrypt.dll. The library is loaded once at construction, and every call builds a
+    /// fresh stdcall thunk to the named export.
+    /// </summary>
+    public class ccaCryptIF : IDisposable
+    {
+        private IntPtr hccaCrypt;
+
+        [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
+        static extern IntPtr LoadLibrary(string lpFileName);
+        [DllImport("kernel32.dll")]
+        static extern bool FreeLibrary(IntPtr hModule);
+        [DllImport("kernel32.dll", CharSet = CharSet.Ansi)]
+        static extern IntPtr GetProcAddress(IntPtr hModule, string lpProcName);
+
+        public ccaCryptIF()
+        {
+            // hccaCrypt stays IntPtr.Zero if the DLL cannot be found or loaded. Dispose relies on
+            // that value to skip FreeLibrary.
+            hccaCrypt = LoadLibrary("ccaCrypt.dll");
+        }
+
+        ~ccaCryptIF()
+        {
+            this.Dispose();
+        }
+
+        public void Dispose()
+        {
+            if (hccaCrypt != IntPtr.Zero)
+            {
+                FreeLibrary(hccaCrypt);
+            }
+            // Zeroing the handle makes later Dispose calls do nothing. This matters because the
+            // finalizer calls Dispose again after an explicit Dispose.
+            hccaCrypt = System.IntPtr.Zero;
+        }
+
+        /// <summary>
+        /// methodType must be a delegate type, and its Invoke signature is taken as the native
+        /// signature. Each call defines a new dynamic assembly and type, so nothing is shared
+        /// between calls.
+        /// </summary>
+        private Delegate MethodGen(Type methodType, string methodName)
+        {
+            AppDomain myDom = Thread.GetDomain();
+            AssemblyName myAsmName = new AssemblyName();
+            myAsmName.Name = "MyAsm";
+            AssemblyBuilder myAsm =
+                myDom.DefineDynamicAssembly(myAsmName, AssemblyBuilderAccess.Run);
+            ModuleBuilder myMod = myAsm.DefineDynamicModule("MyMod");
+            TypeBuilder myType = myMod.DefineType(
+                "MyTyp", TypeAttributes.Public);
+
+            MethodInfo myDelegateInfo = methodType.GetMethod("Invoke");
+            ParameterInfo[] miParam = myDelegateInfo.GetParameters();
+            Type[] myParamType = new Type[miParam.Length];
+            int i;
+            for (i = 0; i < miParam.Length; i++)
+                myParamType[i] = miParam[i].ParameterType;
+            MethodBuilder myMethod =
+                myType.DefineMethod("MyMethod", MethodAttributes.Public,
+                myDelegateInfo.ReturnType, myParamType);
+
+            ILGenerator il = myMethod.GetILGenerator();
+            int j;
+            // Argument 0 of the generated instance method is the instance itself, so the
+            // delegate's arguments start at index 1.
+            for (j = 1; j <= myParamType.Length; j++)
+                il.Emit(OpCodes.Ldarg, j);
+            // The export address is pushed as a native-width constant. IntPtr.Size of 8 means a
+            // 64-bit process, which needs an 8-byte constant.
+            if (IntPtr.Size == 8)
+                il.Emit(OpCodes.Ldc_I8, GetProcAddress(hccaCrypt, methodName).ToInt64());
+            else
+                il.Emit(OpCodes.Ldc_I4, (int)GetProcAddress(hccaCrypt, methodName));
+            // The export must use stdcall and take exactly the delegate's parameter types, because
+            // calli does no conversion checks.
+            il.EmitCalli(OpCodes.Calli, System.Runtime.InteropServices.CallingConvention.StdCall,
+                myDelegateInfo.ReturnType, myParamType);
+            il.Emit(OpCodes.Ret);
+
+            Type retType = myType.CreateType();
+            object myInst = Activator.CreateInstance(retType);
+            // MyMethod is an instance method, so the delegate is bound to myInst.
+            return Delegate.CreateDelegate(methodType, myInst, "MyMethod");
+        }
+
+        delegate void CCAsetKey(byte[] key);
+        public void ccaLib_setKey(byte[] key)
+        {
+            // The thunk is rebuilt on every call; no delegate is cached between calls.
+            var ptr = (CCAsetKey)MethodGen(typeof(CCAsetKey), "setKey");
+            ptr(key);
+        }
+
+        delegate int CCAgetEncryptionBufferSize(Int32 inSize);
+        public int ccaLib_getEncryptionBufferSize(Int32 inSize)
+        {
+            var ptr = (CCAgetEncryptionBufferSize)MethodGen(typeof(CCAgetEncryptionBufferSize), "getEncryptionBufferSize");
+            return ptr(inSize);
+        }
+
+        delegate int CCAgetDecryptionBufferSize(byte[] inData, Int32 inSize);
+        public int ccaLib_getDecryptionBufferSize(Byte[] inData, Int32 inSize)
+        {
+            var ptr = (CCAgetDecryptionBufferSize)MethodGen(typeof(CCAgetDecryptionBufferSize), "getDecryptionBufferSize");
+            return ptr(inData, inSize);
+        }
+
+        delegate int CCAgetEncryption(byte[] inData, Int32 inSize, byte[] outData);
+        public int ccaLib_getEncryption(byte[] inData, Int32 inSize, byte[] outData)
+        {
+            var ptr = (CCAgetEncryption)MethodGen(typeof(CCAgetEncryption), "getEncryption");
+            return ptr(inData, inSize, outData);
+        }
+
+        delegate int CCAgetDecryption(byte[] inData, Int32 inSize, byte[] outData);
+        public int ccaLib_getDecryption(byte[] inData, Int32 inSize, byte[] outData)
+        {
+            var ptr = (CCAgetDecryption)MethodGen(typeof(CCAgetDecryption), "getDecryption");
+            return ptr(inData, inSize, outData);
+        }
+    }
+}
