@@ -222,6 +222,11 @@ namespace EvdaBex
 
         private void btnCreate_Click(object sender, EventArgs e)
         {
+            if (chkInput() == true)
+            {
+                return;
+            }
+
             SaveFileDialog sfd = new SaveFileDialog();
 
             sfd.FileName = "User_table.txt.enc";
@@ -734,6 +739,7 @@ namespace EvdaBex
             }
 
             int resultCount = 0;
+            this.userTable.Rows.Clear();
             foreach (DataRow dr in dsUserData.Tables["UserData"].Rows)
             {
                 UserTable.Entry entry = new UserTable.Entry();
@@ -747,8 +753,7 @@ namespace EvdaBex
                 resultCount++;
             }
 
-            // The written list is whatever this.userTable holds after the rows are added, which is
-            // not only the rows added here.
+            // The written list is exactly the rows added here, since this.userTable was emptied first.
             UserTable.Entry[] users = UserTable.GetUsers(this.userTable);
             UserTable.WriteUserTable(sFileName, users, this.mccaCryptIF);
 

@@ -117,14 +117,9 @@ namespace Felica
         public StructureCardInformation CreateStructureCardInformation()
         {
             StructureCardInformation struCardInformation = new StructureCardInformation();
-            // The addresses are stored in int fields, so they are set only in a 32-bit process. In
-            // a 64-bit process the fields stay 0.
-            if (IntPtr.Size != 8)
-            {
-                IntPtr p = gchCardIdm.AddrOfPinnedObject();
-                struCardInformation.lngCardIdm = p.ToInt32();
-                struCardInformation.lngCardPmm = gchCardPmm.AddrOfPinnedObject().ToInt32();
-            }
+            IntPtr p = gchCardIdm.AddrOfPinnedObject();
+            struCardInformation.lngCardIdm = p;
+            struCardInformation.lngCardPmm = gchCardPmm.AddrOfPinnedObject();
             return struCardInformation;
         }
 
@@ -134,11 +129,7 @@ namespace Felica
         public StructurePolling CreateStructurePolling()
         {
             StructurePolling struPolling = new StructurePolling();
-            if (IntPtr.Size != 8)
-            {
-                // The same 32-bit rule applies: in a 64-bit process this field stays 0.
-                struPolling.lngSystemCode = gchSystemCode.AddrOfPinnedObject().ToInt32();
-            }
+            struPolling.lngSystemCode = gchSystemCode.AddrOfPinnedObject();
             return struPolling;
         }
 

@@ -1,5 +1,52 @@
+using System;
+using System.Runtime.InteropServices;
+
 namespace Felica
 {
+    /*-------------------------------------------------------------------------
+     * class FelicaDllWrapper
+     *-------------------------------------------------------------------------*/
+    public class FelicaDllWrapper
+    {
+        [DllImport("felica.dll", CallingConvention = CallingConvention.Cdecl)]
+        static extern bool initialize_library();
+        [DllImport("felica.dll", CallingConvention = CallingConvention.Cdecl)]
+        static extern bool dispose_library();
+        [DllImport("felica.dll", CallingConvention = CallingConvention.Cdecl)]
+        static extern bool open_reader_writer_auto();
+        [DllImport("felica.dll", CallingConvention = CallingConvention.Cdecl)]
+        static extern bool close_reader_writer();
+        [DllImport("felica.dll", CallingConvention = CallingConvention.Cdecl)]
+        static extern bool polling_and_get_card_information(
+            ref StructurePolling polling, ref byte numberOfCards, ref StructureCardInformation cardInformation);
+
+        public bool InitializeLibrary()
+        {
+            return initialize_library();
+        }
+
+        public bool DisposeLibrary()
+        {
+            return dispose_library();
+        }
+
+        public bool OpenReaderWriterAuto()
+        {
+            return open_reader_writer_auto();
+        }
+
+        public bool CloseReaderWriter()
+        {
+            return close_reader_writer();
+        }
+
+        public static bool PollingAndGetCardInformation(
+            ref StructurePolling polling, ref byte numberOfCards, ref StructureCardInformation cardInformation)
+        {
+            return polling_and_get_card_information(ref polling, ref numberOfCards, ref cardInformation);
+        }
+    }
+
     /*-------------------------------------------------------------------------
      * enum EnumrationFeliCaErrorType
      *-------------------------------------------------------------------------*/
@@ -204,10 +251,10 @@ namespace Felica
     public struct StructurePolling
     {
         /// <summary>
-        /// This holds the 32-bit address of the pinned system-code buffer. The field order and
-        /// types form the layout passed by ref to native code, so do not reorder or widen them.
+        /// This holds the address of the pinned system-code buffer. The field order and types
+        /// form the layout passed by ref to native code, so do not reorder them.
         /// </summary>
-        public int lngSystemCode;
+        public IntPtr lngSystemCode;
         /// <summary>
         /// Polling sets this to 0 before each call.
         /// </summary>
@@ -220,10 +267,10 @@ namespace Felica
     public struct StructureCardInformation
     {
         /// <summary>
-        /// Both fields hold 32-bit addresses of the pinned IDm and PMm buffers. The same layout
-        /// rule applies: do not reorder or widen them.
+        /// Both fields hold the addresses of the pinned IDm and PMm buffers. The same layout
+        /// rule applies: do not reorder them.
         /// </summary>
-        public int lngCardIdm;
-        public int lngCardPmm;
+        public IntPtr lngCardIdm;
+        public IntPtr lngCardPmm;
     };
 }
