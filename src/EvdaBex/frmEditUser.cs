@@ -57,7 +57,6 @@ namespace EvdaBex
                 dsUserData.Tables["UserData"].Rows.Add(dr);
             }
 
-            this.DialogResult = DialogResult.OK;
             this.Close();
         }
 
