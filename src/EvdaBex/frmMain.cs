@@ -121,9 +121,14 @@ namespace EvdaBex
                     }
                 }
             }
-            catch
+            catch (IOException)
             {
                 MessageBox.Show("選択されたファイルが他のプログラムで使用中です", "エラー");
+                return;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "エラー");
                 return;
             }
             gridUserList.DataSource = dsUserData;
@@ -187,9 +192,16 @@ namespace EvdaBex
             int row = gridUserList.CurrentRow.Index;
 
             felicaPort.Open();
-            // カードの読取
-            byte[] cardData = felicaPort.Polling();
-            felicaPort.Close();
+            byte[] cardData;
+            try
+            {
+                // カードの読取
+                cardData = felicaPort.Polling();
+            }
+            finally
+            {
+                felicaPort.Close();
+            }
             if (cardData == null)
             {
                 return;

@@ -50,6 +50,10 @@ namespace EvdaBex.Tests
                 Assert.ThrowsAny<Exception>(() => Call(main, "ReadSeqFile", TempFile(Csv + Csv + Csv)));
                 Assert.Equal(0, main.dsUserData.Tables["UserData"].Rows.Count);
             }
+
+            var crypt = new EvdaBex.Misc.ccaCryptIF();
+            crypt.Dispose();
+            Assert.Throws<EntryPointNotFoundException>(() => EvdaBex.Misc.UserTable.ReadUserTable(TempFile(Csv), crypt));
         }
     }
 }

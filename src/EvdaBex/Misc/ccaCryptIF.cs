@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Reflection;
@@ -7,12 +8,13 @@ using System.Reflection.Emit;
 namespace EvdaBex.Misc
 {
     /// <summary>
-    /// Wraps ccaCrypt.dll. The library is loaded once at construction, and every call builds a
-    /// fresh stdcall thunk to the named export.
+    /// Wraps ccaCrypt.dll. The library is loaded once at construction, and the first call of each
+    /// export builds a stdcall thunk to it, kept until Dispose.
     /// </summary>
     public class ccaCryptIF : IDisposable
     {
         private IntPtr hccaCrypt;
+        private Dictionary<string, Delegate> methods = new Dictionary<string, Delegate>();
 
         [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
         static extern IntPtr LoadLibrary(string lpFileName);
@@ -39,6 +41,7 @@ namespace EvdaBex.Misc
             {
                 FreeLibrary(hccaCrypt);
             }
+            methods.Clear();
             // Zeroing the handle makes later Dispose calls do nothing. This matters because the
             // finalizer calls Dispose again after an explicit Dispose.
             hccaCrypt = System.IntPtr.Zero;
@@ -46,11 +49,17 @@ namespace EvdaBex.Misc
 
         /// <summary>
         /// methodType must be a delegate type, and its Invoke signature is taken as the native
-        /// signature. Each call defines a new dynamic assembly and type, so nothing is shared
-        /// between calls.
+        /// signature. The first call for an export defines a dynamic assembly and type for it, and
+        /// later calls reuse that delegate. A missing export throws instead of calling address zero.
         /// </summary>
         private Delegate MethodGen(Type methodType, string methodName)
         {
+            Delegate method;
+            if (methods.TryGetValue(methodName, out method))
+                return method;
+            IntPtr address = GetProcAddress(hccaCrypt, methodName);
+            if (address == IntPtr.Zero)
+                throw new EntryPointNotFoundException(methodName);
             AppDomain myDom = Thread.GetDomain();
             AssemblyName myAsmName = new AssemblyName();
             myAsmName.Name = "MyAsm";
@@ -79,9 +88,9 @@ namespace EvdaBex.Misc
             // The export address is pushed as a native-width constant. IntPtr.Size of 8 means a
             // 64-bit process, which needs an 8-byte constant.
             if (IntPtr.Size == 8)
-                il.Emit(OpCodes.Ldc_I8, GetProcAddress(hccaCrypt, methodName).ToInt64());
+                il.Emit(OpCodes.Ldc_I8, address.ToInt64());
             else
-                il.Emit(OpCodes.Ldc_I4, (int)GetProcAddress(hccaCrypt, methodName));
+                il.Emit(OpCodes.Ldc_I4, (int)address);
             // The export must use stdcall and take exactly the delegate's parameter types, because
             // calli does no conversion checks.
             il.EmitCalli(OpCodes.Calli, System.Runtime.InteropServices.CallingConvention.StdCall,
@@ -91,13 +100,14 @@ namespace EvdaBex.Misc
             Type retType = myType.CreateType();
             object myInst = Activator.CreateInstance(retType);
             // MyMethod is an instance method, so the delegate is bound to myInst.
-            return Delegate.CreateDelegate(methodType, myInst, "MyMethod");
+            method = Delegate.CreateDelegate(methodType, myInst, "MyMethod");
+            methods[methodName] = method;
+            return method;
         }
 
         delegate void CCAsetKey(byte[] key);
         public void ccaLib_setKey(byte[] key)
         {
-            // The thunk is rebuilt on every call; no delegate is cached between calls.
             var ptr = (CCAsetKey)MethodGen(typeof(CCAsetKey), "setKey");
             ptr(key);
         }
