@@ -143,9 +143,8 @@ namespace EvdaBex
                 if (dr["CardIdFmt"].ToString().Trim().Equals(""))
                 {
                     flgInput = true;
-                    // Index 5 is the CardId grid column. This relies on the column order built in
-                    // CreateDataGridDld.
-                    gridUserList.CurrentCell = gridUserList.Rows[i].Cells[5];
+                    // GridColumn follows the column order built in CreateDataGridDld.
+                    gridUserList.CurrentCell = gridUserList.Rows[i].Cells[(int)GridColumn.CardId];
                     break;
                 }
                 i++;
@@ -221,10 +220,9 @@ namespace EvdaBex
 
                 ShowCardIDWindows(cardId);
 
-                // Cells 5 and 6 are the CardId and CardIdFmt columns, in the order they are added
-                // in CreateDataGridDld.
-                gridUserList.CurrentRow.Cells[5].Value = cardId;
-                gridUserList.CurrentRow.Cells[6].Value = strCardData;
+                // GridColumn follows the order the columns are added in CreateDataGridDld.
+                gridUserList.CurrentRow.Cells[(int)GridColumn.CardId].Value = cardId;
+                gridUserList.CurrentRow.Cells[(int)GridColumn.CardIdFmt].Value = strCardData;
             }
             finally
             {
@@ -626,7 +624,7 @@ namespace EvdaBex
                     }
                     // Only a row whose card cell is still empty receives a card. Otherwise the
                     // tick does nothing until the selection moves.
-                    if (gridUserList.CurrentRow.Cells[5].Value != "")
+                    if (gridUserList.CurrentRow.Cells[(int)GridColumn.CardId].Value != "")
                     {
                         return;
                     }
@@ -655,8 +653,8 @@ namespace EvdaBex
                             }
 
                             ShowCardIDWindows(cardId);
-                            gridUserList.CurrentRow.Cells[5].Value = cardId;
-                            gridUserList.CurrentRow.Cells[6].Value = strCardData;
+                            gridUserList.CurrentRow.Cells[(int)GridColumn.CardId].Value = cardId;
+                            gridUserList.CurrentRow.Cells[(int)GridColumn.CardIdFmt].Value = strCardData;
                             serialBeforeCard = cardId;
 
                             NextLine();
@@ -685,9 +683,9 @@ namespace EvdaBex
             // remains, the selection stays where it is.
             for (int i = rowNo; i < gridUserList.Rows.Count; i++)
             {
-                if (gridUserList.Rows[i].Cells[5].Value.ToString() == "")
+                if (gridUserList.Rows[i].Cells[(int)GridColumn.CardId].Value.ToString() == "")
                 {
-                    gridUserList.CurrentCell = gridUserList.Rows[i].Cells[5];
+                    gridUserList.CurrentCell = gridUserList.Rows[i].Cells[(int)GridColumn.CardId];
                     felicaPort.Init();
                     break;
                 }
@@ -708,10 +706,10 @@ namespace EvdaBex
         // 重複ID確認
         private bool chkDupId(string id)
         {
-            // The comparison uses the displayed CardId (cell 5), not the formatted value.
+            // The comparison uses the displayed CardId (the CardId cell), not the formatted value.
             for (int i = 0; i < gridUserList.Rows.Count; i++)
             {
-                if (gridUserList.Rows[i].Cells[5].Value.ToString() == id)
+                if (gridUserList.Rows[i].Cells[(int)GridColumn.CardId].Value.ToString() == id)
                 {
                     return true;
                 }
