@@ -368,10 +368,9 @@ namespace EvdaBex
             dsUserData.Tables.Add(dt);
 
             // 読込ファイルデータ格納用データテーブル作成
-            DataTable dt2 = new DataTable("LoadFile");
             // Copy takes the schema of UserData, which has no rows yet, so both tables share
             // identical columns.
-            dt2 = dt.Copy();
+            DataTable dt2 = dt.Copy();
             dt2.TableName = "LoadFile";
             dsUserData.Tables.Add(dt2);
         }

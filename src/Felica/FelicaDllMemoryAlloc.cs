@@ -117,8 +117,7 @@ namespace Felica
         public StructureCardInformation CreateStructureCardInformation()
         {
             StructureCardInformation struCardInformation = new StructureCardInformation();
-            IntPtr p = gchCardIdm.AddrOfPinnedObject();
-            struCardInformation.lngCardIdm = p;
+            struCardInformation.lngCardIdm = gchCardIdm.AddrOfPinnedObject();
             struCardInformation.lngCardPmm = gchCardPmm.AddrOfPinnedObject();
             return struCardInformation;
         }
