@@ -42,7 +42,7 @@ namespace EvdaBex
             }
             else
             {
-                // A new user has no group and no card yet, so the card jobs see it as a row to fill.
+                // A new user has no group and no card yet, so card reading sees it as a row to fill.
                 dr = dsUserData.Tables["UserData"].NewRow();
                 dr.SetField<string>("Department", "");
                 dr.SetField<string>("CardId", "");

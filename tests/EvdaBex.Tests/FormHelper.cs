@@ -36,8 +36,7 @@ namespace EvdaBex.Tests
 
         /// <summary>
         /// Runs action; each modal dialog it opens is handed to answer, which closes it (without
-        /// answer it is closed as it is),
-        /// and its text is returned.
+        /// answer it is closed as it is), and its text is returned.
         /// </summary>
         public static string[] AnswerDialogs(Action action, Action<Form> answer = null)
         {
